@@ -1,0 +1,107 @@
+// Plays the part of Unity's scenes: each scene of the game built in code, with the inspector's
+// fields set as the scene table of shared/design.md gives them. Art and sound are blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	static readonly Dictionary<string, Action> all = new Dictionary<string, Action>
+	{
+		{ "Title", Title },
+		{ "StorySelect", StorySelect },
+		{ "StorySystem", StorySystem },
+	};
+
+	public static IEnumerable<string> Names { get { return all.Keys; } }
+	public static bool Has(string name) { return all.ContainsKey(name); }
+	public static void RegisterAll() { foreach (var scene in all) Engine.RegisterScene(scene.Key, scene.Value); }
+
+	static GameObject Obj(string name, float x = 0f, float y = 0f, float z = 0f, GameObject parent = null, bool ui = false)
+	{
+		GameObject g = ui ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
+		if (parent != null) g.transform.SetParent(parent.transform, false);
+		g.transform.localPosition = new Vector3(x, y, z);
+		return g;
+	}
+
+	/// <summary>An inspector field, public or [SerializeField] private.</summary>
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	static Sprite Art(string name) { return new Sprite { name = name }; }
+
+	static Sprite[] Art(string prefix, int count)
+	{
+		var sprites = new Sprite[count];
+		for (int i = 0; i < count; i++) sprites[i] = Art(prefix + i);
+		return sprites;
+	}
+
+	static AudioClip[] Clips(string prefix, int count)
+	{
+		var clips = new AudioClip[count];
+		for (int i = 0; i < count; i++) clips[i] = new AudioClip { name = prefix + i };
+		return clips;
+	}
+
+	static GameObject Prefab(GameObject g) { return Engine.MakePrefab(g); }
+
+	static GameObject SpritePrefab(string name)
+	{
+		GameObject g = Obj(name);
+		g.AddComponent<SpriteRenderer>().sprite = Art(name);
+		return Prefab(g);
+	}
+
+	/// <summary>The loading screen: NowLoading with its child Text "Text" and child Image "Bar".</summary>
+	static GameObject NowLoadingPrefab()
+	{
+		GameObject g = Obj("NowLoading");
+		var loading = g.AddComponent<NowLoading>();
+		loading.loadingText = Obj("Text", parent: g, ui: true).AddComponent<Text>();
+		loading.loadingBar = Obj("Bar", 0f, -0.2f, parent: g, ui: true).AddComponent<Image>();
+		loading.loadingBar.fillAmount = 0f;
+		return Prefab(g);
+	}
+
+	static void Title()
+	{
+		GameObject loading = NowLoadingPrefab();
+		string[,] buttons = {
+			{ "NewGame", "StorySystem" }, { "Continue", "StorySelect" }, { "QuestMap", "QuestMap" },
+			{ "SubQuestMap", "SubQuestMap" }, { "DeckEdit", "DeckEdit" }, { "CardList", "CardList" },
+			{ "StaffCredit", "StaffCredit" }, { "Debug", "" } };
+		for (int i = 0; i < buttons.GetLength(0); i++)
+		{
+			var button = Obj(buttons[i, 0], 0f, 1f - 0.25f * i, ui: true).AddComponent<ButtonCtrl>();
+			button.NowLoading = loading;
+			button.nextscene = buttons[i, 1];
+		}
+		GameObject bgm = Obj("BGM");
+		bgm.AddComponent<AudioSource>();
+		bgm.AddComponent<BGMManager>().Bgm = Clips("Bgm", 5);
+	}
+
+	static void StorySelect()
+	{
+		Obj("StorySelect").AddComponent<StorySelect>();
+	}
+
+	static void StorySystem()
+	{
+		GameObject loading = NowLoadingPrefab();
+		Text story = Obj("Story", 0f, 0.3f, ui: true).AddComponent<Text>();
+		Set(Obj("StoryControl").AddComponent<StoryControl>(), "uiStory", story);
+		var next = Obj("Next", 0.8f, -0.4f).AddComponent<LoadNextScene>();
+		next.nextscene = "FirstCard";
+		next.NowLoading = loading;
+		var battle = Obj("Battle", -0.8f, -0.4f).AddComponent<LoadNextScene>();
+		battle.nextscene = "Battle";
+		battle.NowLoading = loading;
+	}
+}
