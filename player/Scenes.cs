@@ -13,6 +13,7 @@ public static partial class Scenes
 		{ "Title", Title },
 		{ "StorySelect", StorySelect },
 		{ "StorySystem", StorySystem },
+		{ "FirstCard", FirstCard },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }
@@ -35,10 +36,10 @@ public static partial class Scenes
 
 	static Sprite Art(string name) { return new Sprite { name = name }; }
 
-	static Sprite[] Art(string prefix, int count)
+	static Sprite[] Art(string prefix, int count, int first = 0)
 	{
 		var sprites = new Sprite[count];
-		for (int i = 0; i < count; i++) sprites[i] = Art(prefix + i);
+		for (int i = 0; i < count; i++) sprites[i] = Art(prefix + (first + i));
 		return sprites;
 	}
 
@@ -103,5 +104,40 @@ public static partial class Scenes
 		var battle = Obj("Battle", -0.8f, -0.4f).AddComponent<LoadNextScene>();
 		battle.nextscene = "Battle";
 		battle.NowLoading = loading;
+	}
+
+	static GameObject Camera(string name = "Main Camera")
+	{
+		GameObject camera = Obj(name, 0f, 1f, -10f);
+		camera.AddComponent<Camera>();
+		return camera;
+	}
+
+	static GameObject TutorialBoss(bool prefab)
+	{
+		GameObject boss = Obj("TutorialBoss", 0.5f, 0.8f, -9.2f);
+		boss.AddComponent<SpriteRenderer>().sprite = Art("tutorial_boss");
+		return prefab ? Prefab(boss) : boss;
+	}
+
+	static void FirstCard()
+	{
+		GameObject loading = NowLoadingPrefab();
+		Camera().AddComponent<CardCameraController>();
+		GameObject message = Obj("TutorialMessage", 0f, 0.75f, -9f);
+		var tutorial = message.AddComponent<FirstCardTutorialMessage>();
+		tutorial.MessageSprite = Art("firstcard_message", 4);
+		tutorial.NowLoading = loading;
+		tutorial.nextscene = "BattleTutorial";
+		message.AddComponent<SpriteRenderer>().sprite = tutorial.MessageSprite[0];
+		TutorialBoss(false);
+		GameObject card = Obj("Card");
+		card.transform.localScale = new Vector3(0.08f, 0.08f, 0.08f);
+		card.AddComponent<SpriteRenderer>();
+		card.AddComponent<CardClick>().CardShadow = SpritePrefab("CardShadow");
+		var manager = Obj("FirstCardManager").AddComponent<FirstCardManager>();
+		manager.Card = Prefab(card);
+		manager.CardSprite = Art("card", 6, 1);
+		manager.TutorialBoss = TutorialBoss(true);
 	}
 }
