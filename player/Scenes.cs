@@ -14,6 +14,7 @@ public static partial class Scenes
 		{ "StorySelect", StorySelect },
 		{ "StorySystem", StorySystem },
 		{ "FirstCard", FirstCard },
+		{ "BattleTutorial", BattleTutorial },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }
