@@ -86,4 +86,58 @@ public static partial class Scenes
 		manager.CutinObj = cutin;
 		manager.CardSprite = Art("card", 6, 1);
 	}
+
+	static GameObject Ground()
+	{
+		return Obj("9ground", -130f, -5f, -422f);
+	}
+
+	static GameObject ClickPrefab<T>(string name, float z) where T : MonoBehaviour, new()
+	{
+		GameObject g = Obj(name, 0f, 0f, z);
+		g.AddComponent<SpriteRenderer>().sprite = Art(name);
+		g.AddComponent<T>();
+		return Prefab(g);
+	}
+
+	static void Battle()
+	{
+		GameObject loading = NowLoadingPrefab();
+		Camera().GetComponent<Camera>().orthographicSize = 0.6f;
+		Ground();
+		GameObject result = Result();
+
+		GameObject message = Obj("SkillMessage");
+		message.AddComponent<SpriteRenderer>();
+		Obj("OK", 0.22f, -0.3f, parent: message).AddComponent<OKClick>();
+		Obj("Cancel", -0.22f, -0.3f, parent: message).AddComponent<CancelClick>();
+		PlayerCardPrefabs(out GameObject card, out GameObject skill, CardPrefab("CardShadow", 0.08f), CardPrefab("OKButton", 0.05f),
+			CardPrefab("SkillShadow", 0.05f), Prefab(message), CutInPrefab());
+		var cards = Obj("CardManager").AddComponent<CardManager>();
+		cards.Card = card;
+		cards.Skill = skill;
+		cards.CardSprite = Art("card", 21, 1);
+
+		GameObject manager = Obj("BattleManager");
+		manager.AddComponent<AudioSource>();
+		var battle = manager.AddComponent<BattleManager>();
+		battle.EnemyCard = CardPrefab("EnemyCard", 0.06f);
+		battle.EnemySprite = Art("enemy_hand", 6);
+		battle.ShowSignsForSkill = CardPrefab("ShowSignsForSkill", 0.03f);
+		battle.Change = CardPrefab("Change", 0.03f);
+		battle.BigX = CardPrefab("BigX", 0.06f);
+		battle.ResultObj = result;
+		battle.ResultSprite = Art("result", 3);
+		battle.NowLoading = loading;
+		battle.skybox = new Material { name = "skybox" };
+		battle.starskybox = new Material { name = "starskybox" };
+		battle.BGMFile = Clips("battle_bgm", 4);
+		battle.BattleEndBackobj = ClickPrefab<BattleEndClick>("BattleEndBack", -8f);
+		battle.BattleEndClickObj = ClickPrefab<BattleEndClick>("BattleEndClick", -9f);
+		battle.ContinueObj = ClickPrefab<ContinueClick>("Continue", -9f);
+		battle.NewStoryObj = CardPrefab("NewStory", 1f);
+		battle.ResultStoryGetObj = CardPrefab("ResultStoryGet", 1f);
+		battle.NewCardObj = CardPrefab("NewCard", 1f);
+		battle.ResultCardGetObj = CardPrefab("ResultCardGet", 1f);
+	}
 }

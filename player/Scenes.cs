@@ -15,6 +15,7 @@ public static partial class Scenes
 		{ "StorySystem", StorySystem },
 		{ "FirstCard", FirstCard },
 		{ "BattleTutorial", BattleTutorial },
+		{ "Battle", Battle },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }

@@ -25,8 +25,9 @@ namespace UnityEngine
 	public class AudioSource : Component
 	{
 		public AudioClip clip;
-		public void Play() { Debug.Log("AudioSource: play " + (clip ? clip.name : "nothing")); }
-		public void Stop() { Debug.Log("AudioSource: stop"); }
+		bool playing;
+		public void Play() { playing = true; Debug.Log("AudioSource: play " + (clip ? clip.name : "nothing")); }
+		public void Stop() { if (playing) Debug.Log("AudioSource: stop"); playing = false; }
 	}
 
 	public class Camera : Component

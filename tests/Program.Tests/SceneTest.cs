@@ -18,6 +18,8 @@ public abstract class SceneTest
 		Screen.width = 1920;
 		Screen.height = 1080;
 		Scenes.RegisterAll();
+		// Statics live as long as the process, as in Unity: each test starts as a fresh run.
+		BattleManager.CutinPlaying = false;
 		Console.SetOut(log);
 	}
 
