@@ -16,6 +16,8 @@ public static partial class Scenes
 		{ "FirstCard", FirstCard },
 		{ "BattleTutorial", BattleTutorial },
 		{ "Battle", Battle },
+		{ "QuestMap", QuestMap },
+		{ "SubQuestMap", SubQuestMap },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }
@@ -141,5 +143,38 @@ public static partial class Scenes
 		manager.Card = Prefab(card);
 		manager.CardSprite = Art("card", 6, 1);
 		manager.TutorialBoss = TutorialBoss(true);
+	}
+
+	/// <summary>A quest map button: IdentifyButton with its sprite and 2D collider.</summary>
+	static GameObject QuestButton(GameObject loading)
+	{
+		GameObject button = Obj("Button");
+		button.AddComponent<SpriteRenderer>();
+		button.AddComponent<BoxCollider2D>();
+		button.AddComponent<IdentifyButton>().NowLoading = loading;
+		return Prefab(button);
+	}
+
+	static void QuestMap()
+	{
+		GameObject loading = NowLoadingPrefab();
+		GameObject camera = Obj("Main Camera", 0f, 0f, -10f);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<QuestCameraController>();
+		var manager = Obj("ButtonManager").AddComponent<ButtonManager>();
+		manager.Button = QuestButton(loading);
+		manager.ButtonSprite = Art("quest_button", 13, 3);
+		Obj("Back", -8f, -4.5f).AddComponent<GoToNextScene>().nextscene = "Title";
+	}
+
+	static void SubQuestMap()
+	{
+		GameObject loading = NowLoadingPrefab();
+		var manager = Obj("SubManager").AddComponent<SubManager>();
+		manager.Button = QuestButton(loading);
+		manager.ButtonSprite = Art("subquest_button", 21, 1);
+		var back = Obj("Back", -8f, -4.5f).AddComponent<LoadNextScene>();
+		back.nextscene = "Title";
+		back.NowLoading = loading;
 	}
 }
