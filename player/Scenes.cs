@@ -18,6 +18,7 @@ public static partial class Scenes
 		{ "Battle", Battle },
 		{ "QuestMap", QuestMap },
 		{ "SubQuestMap", SubQuestMap },
+		{ "DeckEdit", DeckEdit },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }

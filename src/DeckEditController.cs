@@ -23,6 +23,8 @@ public class DeckEditController : MonoBehaviour {
 		// The replaced card is kept so it can be marked as out of the deck.
 		resetCard = deck [selectedDeckNum];
 		deck [selectedDeckNum] = cardnum;
+		PlayerPrefs.SetInt ("deck" + selectedDeckNum, cardnum);
+		PlayerPrefs.Save ();
 		Deck = GameObject.Find ("/DeckCanvas/Deck" + selectedDeckNum);
 		Deck.GetComponent <DeckController> ().SetCardNum (cardnum);
 		Deck = GameObject.Find ("/Canvas/Scroll View/Viewport/Content/Card" + resetCard);
