@@ -37,4 +37,43 @@ public static partial class Scenes
 		back.nextscene = "Title";
 		back.NowLoading = NowLoadingPrefab();
 	}
+
+	static void CardList()
+	{
+		GameObject loading = NowLoadingPrefab();
+		Sprite[] cardSprites = Art("card", 21, 1);
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject deck = Obj("Deck" + i, ui: true);
+			deck.AddComponent<Image>();
+			deck.AddComponent<ClickAction>().NowLoading = loading;
+			deck.AddComponent<DeckDate>().CardSprite = cardSprites;
+			deck.AddComponent<DeckCard>();
+		}
+		for (int i = 5; i < 7; i++) Obj("Deck" + i, ui: true).AddComponent<Deck4Deck5>();
+		Obj("Decision", 700f, -400f, ui: true).AddComponent<ClickAction>().NowLoading = loading;
+		Obj("SelectCard", ui: true).AddComponent<Image>();
+		GameObject drag = Obj("DragCard0", 999f, 999f, ui: true);
+		drag.AddComponent<Image>();
+		drag.AddComponent<ClickAction>().NowLoading = loading;
+		drag.AddComponent<BigUpDragCard>();
+
+		GameObject canvas = Obj("Canvas", ui: true);
+		GameObject card = Obj("Card", ui: true);
+		card.AddComponent<Image>();
+		card.AddComponent<ClickChange>();
+		card.AddComponent<longTouch>().CardDetail = Art("card_detail", 21, 1);
+		var getCard = Obj("GetCard", parent: Obj("Cards", parent: canvas, ui: true), ui: true).AddComponent<GetCard>();
+		getCard.Card = Prefab(card);
+		getCard.CardSprite = cardSprites;
+
+		GameObject skillCard = Obj("SkillCard", ui: true);
+		skillCard.AddComponent<Image>();
+		GameObject icon = Obj("Skill", parent: skillCard, ui: true);
+		icon.AddComponent<Image>();
+		icon.AddComponent<Skill>().CardSprite = Art("skill_icon", 7);
+		var getSkill = Obj("GetSkill", parent: Obj("Skills", 0f, -300f, parent: canvas, ui: true), ui: true).AddComponent<GetSkill>();
+		getSkill.Card = Prefab(skillCard);
+		getSkill.CardSprite = cardSprites;
+	}
 }

@@ -19,6 +19,7 @@ public static partial class Scenes
 		{ "QuestMap", QuestMap },
 		{ "SubQuestMap", SubQuestMap },
 		{ "DeckEdit", DeckEdit },
+		{ "CardList", CardList },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }

@@ -167,8 +167,7 @@ public class ClickChange : MonoBehaviour, IPointerClickHandler
                         SetDeck(0, CardBan);
                         CardBanV = CardBan;
 
-                         // The saved value is CardNum, which is set only through SetCardNum, not
-                         // the CardBan parsed from the name.
+                         // The saved value is CardNum, which GetCard hands on through SetCardNum.
                          PlayerPrefs.SetInt("firstcard", CardNum);
                         PlayerPrefs.Save();
 
@@ -235,9 +234,7 @@ public class ClickChange : MonoBehaviour, IPointerClickHandler
                         SetDeck(2, CardBan);
                         CardBanX = CardBan;
 
-                        // Slot 2 writes the same "firstcard" key as slot 0, so whichever of the
-                        // two was picked last wins.
-                        PlayerPrefs.SetInt("firstcard", CardNum);
+                        PlayerPrefs.SetInt("thirdcard", CardNum);
                         PlayerPrefs.Save();
 
                         FirstCardManager.isMouseClicked = true;

@@ -47,6 +47,7 @@ public class GetCard : MonoBehaviour
                 // at x = 4100.
                 tmp[k - 1] = (GameObject)Instantiate(Card, new Vector3(-100 + 200 * k, 125, 0), Quaternion.identity);
                 tmp[k - 1].name = "Card" + k;
+                tmp[k - 1].GetComponent<ClickChange>().SetCardNum(k);
                 tmp[k - 1].GetComponent<Image>().sprite = CardSprite[k - 1];
                 // Passing false keeps the local layout values instead of preserving the world
                 // position from Instantiate.

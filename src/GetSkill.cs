@@ -32,22 +32,21 @@ public class GetSkill : MonoBehaviour
     void Get()
     {
 
-        // k starts at 1 and stops before 21, so card21 is never read here and slot 0 of the arrays
-        // stays unused.
-        for (int k = 1; k < CardMax; ++k)
+        // k runs 1..21 to match the key names "card1".."card21", while the arrays use k - 1.
+        for (int k = 1; k <= CardMax; ++k)
         {
-            CardSet[k] = PlayerPrefs.GetInt("card" + k, 0);
-            Debug.Log("CardSet" + k + "card no." + CardSet[k]);
-            if (CardSet[k] > 2)
+            CardSet[k - 1] = PlayerPrefs.GetInt("card" + k, 0);
+            Debug.Log("CardSet" + k + "card no." + CardSet[k - 1]);
+            if (CardSet[k - 1] > 2)
             {
 
                 // Every icon is spawned at the origin; positioning depends on the parent's layout.
-                tmp[k] = (GameObject)Instantiate(Card, new Vector3(0, 0, 0), Quaternion.identity);
-                tmp[k].name = "Card" + k;
-                tmp[k].GetComponent<Image>().sprite = CardSprite[k - 1];
+                tmp[k - 1] = (GameObject)Instantiate(Card, new Vector3(0, 0, 0), Quaternion.identity);
+                tmp[k - 1].name = "Card" + k;
+                tmp[k - 1].GetComponent<Image>().sprite = CardSprite[k - 1];
 
-                tmp[k].transform.SetParent(transform.parent, false);
-                tmp[k].transform.localScale = new Vector3(1, 1, 1);
+                tmp[k - 1].transform.SetParent(transform.parent, false);
+                tmp[k - 1].transform.localScale = new Vector3(1, 1, 1);
 
             }
         }
