@@ -20,6 +20,9 @@ public static partial class Scenes
 		{ "SubQuestMap", SubQuestMap },
 		{ "DeckEdit", DeckEdit },
 		{ "CardList", CardList },
+		{ "StaffCredit", StaffCredit },
+		{ "End", End },
+		{ "Field", Field },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }
