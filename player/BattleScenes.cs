@@ -1,4 +1,4 @@
-// Plays the part of Unity's scenes: the battle tutorial and the battle, with their prefabs.
+// Plays the part of Unity's player and scenes: the battle tutorial and the battle, with their prefabs.
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
-// Plays the part of Unity's scenes: the deck editor and the card list, with their prefabs.
+// Plays the part of Unity's player and scenes: the deck editor and the card list, with their prefabs.
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
-// Plays the part of Unity's scenes: the staff credits, the end fade and the scenery test field.
+// Plays the part of Unity's player and scenes: the staff credits, the end fade and the scenery test field.
 using UnityEngine;
 
 public static partial class Scenes

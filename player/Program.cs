@@ -1,5 +1,5 @@
-// Plays the part of Unity's player: opens a scene, then reads one command a line from standard
-// input and does what a person at Unity's player would do, printing logs and scene changes.
+// Plays the part of Unity's player and scenes: the text player. It opens a scene, then reads one
+// command a line from standard input and does what a person at Unity's player would do.
 using System;
 using System.Globalization;
 using System.Linq;

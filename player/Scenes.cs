@@ -1,4 +1,4 @@
-// Plays the part of Unity's scenes: each scene of the game built in code, with the inspector's
+// Plays the part of Unity's player and scenes: each scene of the game built in code, with the inspector's
 // fields set as the scene table of shared/design.md gives them. Art and sound are blank placeholders.
 using System;
 using System.Collections.Generic;

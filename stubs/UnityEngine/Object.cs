@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original is Component c ? c.gameObject : (GameObject)original;
-			var map = new Dictionary<object, object>(ReferenceEquals.Instance);
+			var map = new Dictionary<object, object>(ByReference.Instance);
 			GameObject copy = GameObject.CopyTree(source, null, map);
 			foreach (var pair in map)
 				if (pair.Value is Component comp && !(comp is Transform)) Remap(comp, map);
@@ -60,9 +60,9 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { if (obj) Engine.destroyQueue.Add(obj); }
 
-		class ReferenceEquals : IEqualityComparer<object>
+		class ByReference : IEqualityComparer<object>
 		{
-			public static readonly ReferenceEquals Instance = new ReferenceEquals();
+			public static readonly ByReference Instance = new ByReference();
 			public new bool Equals(object a, object b) { return object.ReferenceEquals(a, b); }
 			public int GetHashCode(object o) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o); }
 		}
@@ -98,7 +98,7 @@ namespace UnityEngine
 		}
 
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
 
 		/// <summary>The first active object of the open scene with that name, or at that path of names.</summary>
