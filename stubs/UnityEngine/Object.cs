@@ -97,7 +97,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public bool activeSelf { get { return active; } }
 		internal bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
 

@@ -80,7 +80,6 @@ namespace UnityEngine
 		internal AsyncOperation(string scene) { this.scene = scene; }
 		public float progress { get; private set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public bool isDone { get; private set; }
 
 		/// <summary>Progress rises over a few frames and stops at 0.9 until activation is allowed.</summary>
 		internal void Advance()
@@ -88,7 +87,6 @@ namespace UnityEngine
 			if (progress < 0.9f) progress = System.Math.Min(0.9f, progress + 0.3f);
 			else if (allowSceneActivation)
 			{
-				isDone = true;
 				Engine.loads.Remove(this);
 				Engine.pendingScene = scene;
 			}
