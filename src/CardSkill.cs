@@ -186,7 +186,7 @@ public class CardSkill : MonoBehaviour {
                 break;
 
             // If the state changes to result while a cut-in is showing, it is still removed when
-            // the timer expires. CutinPlaying is not cleared here.
+            // the timer expires, and BattleManager is told that playback has ended.
             case BattleResult:
                 if (timer < 0)
                 {
@@ -195,6 +195,7 @@ public class CardSkill : MonoBehaviour {
                     if (obj != null)
                     {
                         Destroy(obj);
+                        BattleManager.CutinPlaying = false;
                     }
                 }
 

@@ -28,7 +28,9 @@ public class DeckEditController : MonoBehaviour {
 		Deck = GameObject.Find ("/DeckCanvas/Deck" + selectedDeckNum);
 		Deck.GetComponent <DeckController> ().SetCardNum (cardnum);
 		Deck = GameObject.Find ("/Canvas/Scroll View/Viewport/Content/Card" + resetCard);
-		Deck.GetComponent <CardController> ().isInDeck = false;
+		if (Deck) {
+			Deck.GetComponent <CardController> ().isInDeck = false;
+		}
 		isSelected = false;
 	}
 

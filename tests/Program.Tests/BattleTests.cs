@@ -119,6 +119,23 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
+	public void J8_ACardPlayedDuringASkillsCutIn_StillLetsTheBattleEnd()
+	{
+		Deck(4, 15, 4, 5);
+		Open("Battle");
+		UseSkill(0);
+		Click("Card1");
+		Click("Card1");
+		Wait(1.5f);
+		Play(2);
+		Play(0);
+		Assert.False(BattleManager.CutinPlaying);
+		Assert.Equal(BattleManager.BattleEnd, BattleManager.GameState);
+		Wait(1.1f);
+		Assert.NotNull(Find("BattleEndBack"));
+	}
+
+	[Fact]
 	public void J8_DontUseMarksACardThatIsNotChosen_AgainRevivesAPlayedCard()
 	{
 		Deck(4, 1, 3, 5, 11, 15);

@@ -45,6 +45,19 @@ public class DeckEditTests : SceneTest
 	}
 
 	[Fact]
+	public void J12_ACardTappedIntoAnEmptySlotIsMarkedWithThatSlot()
+	{
+		Save(("card2", 5), ("card11", 3), ("deck0", 2));
+		Open("DeckEdit");
+		Press("/DeckCanvas/Deck3", "DeckClicked");
+		Tap(11);
+		Assert.True(Card(11).isInDeck);
+		Assert.Equal("4", Find("Content/Card11/DeckNum").GetComponent<Text>().text);
+		Assert.False(Editor().isSelected);
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
+
+	[Fact]
 	public void TheSameSlotTwiceIsDeselected_AnotherSlotMovesTheSelection()
 	{
 		Save(("card1", 3), ("deck0", 1));
