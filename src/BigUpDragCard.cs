@@ -6,7 +6,7 @@ public class BigUpDragCard : MonoBehaviour, IPointerClickHandler
 {
     /// <summary>
     /// The shared reference holds the instance that updated last, and every Update pulls it to the
-    /// front of its siblings.
+    /// front of its siblings. A click points it at the clicked card first.
     /// </summary>
     public static RectTransform obj = null;
     void Update()
@@ -18,6 +18,7 @@ public class BigUpDragCard : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        obj = gameObject.GetComponent<RectTransform>();
         obj.SetAsLastSibling();
 
         if (eventData.clickCount == 1)

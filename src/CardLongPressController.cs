@@ -38,8 +38,12 @@ public class CardLongPressController : MonoBehaviour {
 			if (name2 == "Card") {
 				//nameの４文字目以降を取得
 				string name3 = name.Substring (4, name.Length - 4);
-				// "Card12" gives 12. If several cards are hit, the last one wins.
-				CardNum = int.Parse (name3);
+				// "Card12" gives 12. If several cards are hit, the last one wins. A name with no number
+				// after "Card", such as this object's own "CardLongPress", is skipped.
+				int num;
+				if (int.TryParse (name3, out num)) {
+					CardNum = num;
+				}
 			} 
 		}
 	}

@@ -55,11 +55,10 @@ public class IdentifyButton : MonoBehaviour {
 	void OnMouseDown(){
 		//ここで判別用定数の数ボタンが押されたかを判別する
 		ButtonNumber =ButtonNum;
-		// SubManager adds 100 to sub-story buttons. The offset is removed before saving, so 101
-		// saves "substory" 1.
+		// SubManager adds 100 to sub-story buttons. The offset is taken off the saved value, so 101
+		// saves "substory" 1, click after click.
 		if(StoryNum > 100){
-			StoryNum -= 100;
-			PlayerPrefs.SetInt ("substory",StoryNum);
+			PlayerPrefs.SetInt ("substory",StoryNum - 100);
 		}else{
 			PlayerPrefs.SetInt ("flashback",StoryNum);
 		}

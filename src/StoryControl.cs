@@ -91,10 +91,10 @@ public class StoryControl : MonoBehaviour {
 		}
 
 		//文字列の表示を更新, 本当は同じ文字列に対して何回もSubstringを呼び出したくないが・・・
-		int displayCharacterCount = (int)(Mathf.Clamp01((Time.time - timeElapsed) / timeUntilDisplay) * currentText.Length);
+		int displayCharacterCount = timeUntilDisplay > 0 ? (int)(Mathf.Clamp01((Time.time - timeElapsed) / timeUntilDisplay) * currentText.Length) : currentText.Length;
 		// The Text is rewritten only when the letter count changes. Example: a 20-letter line
-		// shows 10 letters 0.5 s in. Once timeUntilDisplay is set to 0, the ratio clamps to 1 and
-		// the full line shows.
+		// shows 10 letters 0.5 s in. Once timeUntilDisplay is 0 (a click, or an empty line), the
+		// full line shows.
 		if (displayCharacterCount != lastUpdateCharacter)
 		{
 			uiStory.text = currentText.Substring(0, displayCharacterCount);

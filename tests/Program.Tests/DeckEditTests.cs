@@ -81,7 +81,10 @@ public class DeckEditTests : SceneTest
 		Assert.NotNull(Find("Content/Card3/SkillButton"));
 		Assert.Null(Find("Content/Card1/SkillButton"));
 
+		// Unity sends OnMouseDown only to an object with a collider, which the ray then hits too.
+		Find("CardLongPress").AddComponent<Collider>();
 		Engine.Hold(Find("CardLongPress"), 0.2f);
 		Assert.Contains("LongPressed:Card1", log.ToString());
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 }
