@@ -53,7 +53,7 @@ public class TutorialClick : MonoBehaviour {
     void FixedUpdate () {
         switch (BattleTutorialManager.GameState)
         {
-            case 51:
+            case BattleTutorialManager.TutorialSkill:
                 transform.position = skillpos;
                 if (!isReset)
                 {
@@ -62,7 +62,7 @@ public class TutorialClick : MonoBehaviour {
                 }
                 HighLight(skillscale);
                 break;
-            case 55:
+            case BattleTutorialManager.TutorialSkillMessage:
                 transform.position = okpos;
                 if (!isReset)
                 {
@@ -71,7 +71,7 @@ public class TutorialClick : MonoBehaviour {
                 }
                 HighLight(okscale);
                 break;
-            case 52:
+            case BattleTutorialManager.TutorialWinSelect:
                 transform.position = winpos;
                 if (!isReset)
                 {
@@ -80,7 +80,7 @@ public class TutorialClick : MonoBehaviour {
                 }
                 HighLight(winscale);
                 break;
-            case 57:
+            case BattleTutorialManager.TutorialWinFinalSelect:
                 transform.position = winpos;
                 if (!isReset)
                 {
@@ -100,7 +100,7 @@ public class TutorialClick : MonoBehaviour {
 
             // The grey shadow over the winning card is spawned once, on entering the tie-card
             // step.
-            case 53:
+            case BattleTutorialManager.TutorialTieSelect:
 
                 if (!isWinCardShadow)
                 {
@@ -118,7 +118,7 @@ public class TutorialClick : MonoBehaviour {
                 }
                 HighLight(tiescale);
                 break;
-            case 58:
+            case BattleTutorialManager.TutorialTieFinalSelect:
                 transform.position = tiepos;
                 if (!isReset)
                 {
@@ -131,12 +131,12 @@ public class TutorialClick : MonoBehaviour {
                     OKobj.transform.localPosition = tiepos; isTieCardOK = true;
                 }
                 break;
-            // State 7 only adds the tie-card shadow. The highlight stays where the previous step
+            // BattleEnd only adds the tie-card shadow. The highlight stays where the previous step
             // left it.
-            case 7:
+            case BattleTutorialManager.BattleEnd:
                 if (!isTieCardShadow)
                 {
-                    GameObject obj = Instantiate(CardShadow, new Vector3(-0.14999998f, 0.66f, -9f), Quaternion.identity) as GameObject;
+                    GameObject obj = Instantiate(CardShadow, new Vector3(-0.75f + 0.3f * 2, 0.66f, -9f), Quaternion.identity) as GameObject;
                     obj.transform.localScale = new Vector3(2.5f * normalscale, 4f * normalscale, 10 * normalscale);
                     isTieCardShadow = true;
                 }
@@ -157,32 +157,32 @@ public class TutorialClick : MonoBehaviour {
         GameObject obj = GameObject.Find("BattleTutorialManager");
         switch (BattleTutorialManager.GameState)
         {
-            case 51:
+            case BattleTutorialManager.TutorialSkill:
                 isReset = false;
                 obj.GetComponent<BattleTutorialManager>().ShowSkillMessage();
-                BattleTutorialManager.GameState = 55;
+                BattleTutorialManager.GameState = BattleTutorialManager.TutorialSkillMessage;
                 break;
-            case 55:
+            case BattleTutorialManager.TutorialSkillMessage:
                 isReset = false;
                 obj.GetComponent<BattleTutorialManager>().UseSkill();
                 obj = GameObject.Find("TutorialSkillMessage(Clone)");
                 Destroy(obj);
                 break;
-            case 52:
+            case BattleTutorialManager.TutorialWinSelect:
                 isReset = false;
-                OKobj.transform.localPosition = new Vector3(50f, 0f, 0f);
-                BattleTutorialManager.GameState = 57;
+                OKobj.transform.localPosition = okdefaultpos;
+                BattleTutorialManager.GameState = BattleTutorialManager.TutorialWinFinalSelect;
                 break;
-            case 57:
+            case BattleTutorialManager.TutorialWinFinalSelect:
                 isReset = false;
-                BattleTutorialManager.GameState = 6;
+                BattleTutorialManager.GameState = BattleTutorialManager.BattleResult;
                 break;
-            case 53:
+            case BattleTutorialManager.TutorialTieSelect:
                 isReset = false;
-                BattleTutorialManager.GameState = 58;
+                BattleTutorialManager.GameState = BattleTutorialManager.TutorialTieFinalSelect;
                 break;
-            case 58:
-                BattleTutorialManager.GameState = 6;
+            case BattleTutorialManager.TutorialTieFinalSelect:
+                BattleTutorialManager.GameState = BattleTutorialManager.BattleResult;
                 isReset = false;
                 break;
 
