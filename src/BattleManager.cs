@@ -262,9 +262,9 @@ public class BattleManager : MonoBehaviour {
 				// A tie shows the lose sprite here. The BattleEnd branch later tells ties and
 				// losses apart.
 				if (point > 0) {
-					ResultNum = 0;
+					ResultNum = Win;
 				} else {
-					ResultNum = 2;
+					ResultNum = Lose;
 				}
 				ResultObj.GetComponent<SpriteRenderer> ().sprite = ResultSprite [ResultNum];
 				ResultObj.SetActive (true);
@@ -324,9 +324,9 @@ public class BattleManager : MonoBehaviour {
 				obj2 = GameObject.Find ("EnemyCard" + enemyHand);
 				// The used enemy card keeps its slot but shows the round's result sprite.
 				obj2.GetComponent<SpriteRenderer> ().sprite = ResultSprite [ResultNum];
-				if (ResultNum == 0) {
+				if (ResultNum == Win) {
 					Debug.Log ("Win");
-				} else if (ResultNum == 1) {
+				} else if (ResultNum == Tie) {
 					Debug.Log("Tie");
 				} else {
 					Debug.Log ("Lose");
@@ -348,7 +348,7 @@ public class BattleManager : MonoBehaviour {
 				setTimer = false;
 				int ResultNum;
 				if (point > 0) {
-					ResultNum = 0;
+					ResultNum = Win;
 					// The drop chance is point * 40 percent. For example, point 2 gives 80 and
 					// point 3 or more always drops. No drop is tried from story 13 onward.
 					if(isStoryDrop == false){
@@ -411,21 +411,21 @@ public class BattleManager : MonoBehaviour {
 						}
 					}
 				} else if (point == 0) {
-					ResultNum = 1;
+					ResultNum = Tie;
 				} else {
-					ResultNum = 2;
+					ResultNum = Lose;
 				}
 				// The result screen is built once. The click object then moves the state on to
 				// BattleGoToNextScene.
 				if(isBattleEndShow == false){
 					isBattleEndShow = true;
-					if (ResultNum == 1 || ResultNum == 2) {
+					if (ResultNum == Tie || ResultNum == Lose) {
 						obj = Instantiate (BattleEndBackobj, BattleEndBackPos, Quaternion.identity) as GameObject;
 						obj.name = "BattleEndBack";
 						obj = Instantiate (ContinueObj, ContinuePos, Quaternion.identity) as GameObject;
 						obj.transform.localScale = ContinueScale;
 						obj.name = "Continue";
-					} else if (ResultNum == 0) {
+					} else if (ResultNum == Win) {
 						obj = Instantiate (BattleEndBackobj, BattleEndBackPos, Quaternion.identity) as GameObject;
 						obj.name = "BattleEndBack";
 						if (isCardGet == true) {

@@ -138,7 +138,7 @@ public class BattleTutorialManager : MonoBehaviour {
 	void Start () {
 		// Start waits one second in TutorialStart before the first message.
 		GameState = TutorialStart;
-		BattleManager.GameState = 10;
+		BattleManager.GameState = BattleManager.BattleTutorial;
 		
 		for(int i=0; i < 5; i++){
 			enemyCardAlive[i] = false;
@@ -324,9 +324,9 @@ public class BattleTutorialManager : MonoBehaviour {
 					// removed.
 					g.GetComponent<SpriteRenderer> ().sprite = ResultSprite[result];
 					
-					if(result == 0){
+					if(result == Win){
 						Debug.Log("Win");
-					}else if(result == 1){
+					}else if(result == Tie){
 						Debug.Log("Tie");
 					}else{
 						Debug.Log("Lose");

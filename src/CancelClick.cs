@@ -17,7 +17,7 @@ public class CancelClick : MonoBehaviour {
 
 	void OnMouseDown (){
 		//選んだカードをcard.csで変える
-		BattleManager.GameState = 4;			//Tutorial用		
+		BattleManager.GameState = BattleManager.BattleCardSelect;			//Tutorial用		
 		
 		GameObject obj = GameObject.Find("Skill" + DeckNum);
 		obj.GetComponent<CardSkill>().SetSkillMessage(false);

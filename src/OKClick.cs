@@ -25,8 +25,7 @@ public class OKClick : MonoBehaviour {
         Debug.Log("OK:UseSkill:" + SkillNum);
         GameObject parent = transform.root.gameObject;
         Destroy(parent);
-        // The value 4 equals BattleCardSelect in CardSkill. The skill then runs on that card's
-        // next Update.
-        BattleManager.GameState = 4;
+        // The skill then runs on that card's next Update.
+        BattleManager.GameState = BattleManager.BattleCardSelect;
     }
 }
