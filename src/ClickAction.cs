@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 public class ClickAction : MonoBehaviour, IPointerClickHandler {
@@ -21,8 +20,6 @@ public class ClickAction : MonoBehaviour, IPointerClickHandler {
         Select.transform.localPosition = new Vector3(-500, 100, 0);
     }
 
-    static Dictionary<string, int> q;
-	
     public void OnPointerClick(PointerEventData eventData)
     {
         if (eventData.clickCount == 1)

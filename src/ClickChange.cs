@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
@@ -40,7 +39,6 @@ public class ClickChange : MonoBehaviour, IPointerClickHandler
     int[] CardHand = new int[]{Paa, Paa, Tyoki, Tyoki, Guu, Guu, Paa, Paa, Paa, Paa, Tyoki, Tyoki, Tyoki, Tyoki,
         Guu, Guu, Guu, Guu, Guu, Tyoki, Paa };
     GameObject[] tmp = new GameObject[21];
-    static Dictionary<string, int> s;
 
 	// Use this for initialization
 	void Start ()
