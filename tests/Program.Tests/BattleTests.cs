@@ -43,7 +43,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J7_RoundsAreResolvedAndScored_PlayedCardsAreShadowed_TheBattleEnds()
+	public void RoundsAreResolvedAndScored_PlayedCardsAreShadowed_TheBattleEnds()
 	{
 		Deck(3, 1, 3, 5);
 		Open("Battle");
@@ -95,7 +95,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J8_CancelUsesNothing_FixShowsTheChosenCard_ASpentSkillIgnoresClicks()
+	public void CancelUsesNothing_FixShowsTheChosenCard_ASpentSkillIgnoresClicks()
 	{
 		Deck(4, 1, 3, 5, 11, 15);
 		Open("Battle");
@@ -119,7 +119,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J8_ACardPlayedDuringASkillsCutIn_StillLetsTheBattleEnd()
+	public void ACardPlayedDuringASkillsCutIn_StillLetsTheBattleEnd()
 	{
 		Deck(4, 15, 4, 5);
 		Open("Battle");
@@ -136,7 +136,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J8_DontUseMarksACardThatIsNotChosen_AgainRevivesAPlayedCard()
+	public void DontUseMarksACardThatIsNotChosen_AgainRevivesAPlayedCard()
 	{
 		Deck(4, 1, 3, 5, 11, 15);
 		Open("Battle");
@@ -160,7 +160,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J8_ChangeChangesOneEnemyHand_ResetRebuildsTheBattleAfterTheCutIn_EraseRemovesACard()
+	public void ChangeChangesOneEnemyHand_ResetRebuildsTheBattleAfterTheCutIn_EraseRemovesACard()
 	{
 		Deck(4, 1, 3, 5, 11, 15);
 		Open("Battle");
@@ -188,7 +188,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J9_AWinOnStory4SavesItsCard_TheEndClickSavesTheNextStory()
+	public void AWinOnStory4SavesItsCard_TheEndClickSavesTheNextStory()
 	{
 		Save(("mainstory", 4));
 		Deck(5, 1, 3, 5);
@@ -209,7 +209,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J9_ASubStoryWinSavesItsCardAtItsRarity_AndEndsTheSubStory()
+	public void ASubStoryWinSavesItsCardAtItsRarity_AndEndsTheSubStory()
 	{
 		Save(("substory", 8), ("mainstory", 6));
 		Deck(5, 1, 3, 5);
@@ -226,7 +226,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J9_ALossShowsContinue_WhichDealsAgain_TheBackOpensTheTitle()
+	public void ALossShowsContinue_WhichDealsAgain_TheBackOpensTheTitle()
 	{
 		Deck(3, 1, 3, 5);
 		Open("Battle");
@@ -253,7 +253,7 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
-	public void J4_OnlyASubStorySavedRoutesToTheBattle()
+	public void OnlyASubStorySavedRoutesToTheBattle()
 	{
 		Save(("substory", 2));
 		Deck(3, 1, 3, 5);

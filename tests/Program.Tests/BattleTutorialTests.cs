@@ -12,7 +12,7 @@ public class BattleTutorialTests : SceneTest
 	}
 
 	[Fact]
-	public void J6_TheTutorialBattleIsPlayedToItsEnd()
+	public void TheTutorialBattleIsPlayedToItsEnd()
 	{
 		Save(("deck0", 1), ("deck1", 3), ("deck2", 5), ("card1", 5), ("card3", 3), ("card5", 3));
 		Open("BattleTutorial");

@@ -7,7 +7,7 @@ public class CardListTests : SceneTest
 	static string Sprite(string path) { return Find(path).GetComponent<Image>().sprite.name; }
 
 	[Fact]
-	public void J13_OwnedCardsAreListed_ASlotTakesAClickedCard_DuplicatesAreRefused()
+	public void OwnedCardsAreListed_ASlotTakesAClickedCard_DuplicatesAreRefused()
 	{
 		Save(("card1", 5), ("card2", 2), ("card3", 3), ("card6", 4), ("card7", 3), ("deck0", 1), ("deck1", 3), ("deck2", 6));
 		Open("CardList");
@@ -38,7 +38,7 @@ public class CardListTests : SceneTest
 	}
 
 	[Fact]
-	public void J13_ALongPressShowsTheCardsDetail_AClickSendsItOff()
+	public void ALongPressShowsTheCardsDetail_AClickSendsItOff()
 	{
 		Save(("card1", 5), ("card3", 3), ("deck0", 1), ("deck1", 3), ("deck2", 1));
 		Open("CardList");
@@ -54,7 +54,7 @@ public class CardListTests : SceneTest
 	}
 
 	[Fact]
-	public void J13_SkillIconsFollowTheSavedCount_AndCard21HasOne()
+	public void SkillIconsFollowTheSavedCount_AndCard21HasOne()
 	{
 		Save(("card1", 5), ("card3", 4), ("card5", 3), ("card21", 3), ("deck0", 1), ("deck1", 3), ("deck2", 5));
 		Open("CardList");

@@ -7,7 +7,7 @@ public class CreditAndFieldTests : SceneTest
 	static SpriteRenderer Renderer(string path) { return Find(path).GetComponent<SpriteRenderer>(); }
 
 	[Fact]
-	public void J14_TheTwoCreditsFadeInAndOut_ThenOneLoadingScreenOpensTheTitle()
+	public void TheTwoCreditsFadeInAndOut_ThenOneLoadingScreenOpensTheTitle()
 	{
 		Open("StaffCredit");
 		SpriteRenderer credit = Renderer("Credit");
@@ -30,7 +30,7 @@ public class CreditAndFieldTests : SceneTest
 	}
 
 	[Fact]
-	public void J15_TheEndIgnoresEarlyClicks_AndOpensTheTitleOnceFaded()
+	public void TheEndIgnoresEarlyClicks_AndOpensTheTitleOnceFaded()
 	{
 		Open("End");
 		Wait(1f);
@@ -43,7 +43,7 @@ public class CreditAndFieldTests : SceneTest
 	}
 
 	[Fact]
-	public void J16_SelectBGMPlaysTheClipOfItsTagFromTheStart()
+	public void SelectBGMPlaysTheClipOfItsTagFromTheStart()
 	{
 		Open("Field");
 		Press("BGM", "SelectBGM", "明るい");
@@ -53,7 +53,7 @@ public class CreditAndFieldTests : SceneTest
 	}
 
 	[Fact]
-	public void J17_ChangeBGMovesTheGround_ReturnStepsCapturesAndWraps()
+	public void ChangeBGMovesTheGround_ReturnStepsCapturesAndWraps()
 	{
 		Open("Field");
 		Press("Test", "ChangeBG", "夜空");
@@ -77,7 +77,7 @@ public class CreditAndFieldTests : SceneTest
 	}
 
 	[Fact]
-	public void J18_HoldingDragTestFadesIt_CloseDestroysIt()
+	public void HoldingDragTestFadesIt_CloseDestroysIt()
 	{
 		Open("Field");
 		Engine.Hold(Find("DragTest"), 0.5f);

@@ -16,7 +16,7 @@ public class DeckEditTests : SceneTest
 	}
 
 	[Fact]
-	public void J12_CardsAreLaidOut_ASelectedSlotTakesATappedCard_AndTheDeckIsSaved()
+	public void CardsAreLaidOut_ASelectedSlotTakesATappedCard_AndTheDeckIsSaved()
 	{
 		Save(("card1", 3), ("card2", 2), ("card3", 4), ("card5", 5), ("deck0", 1), ("deck1", 3));
 		Open("DeckEdit");
@@ -45,7 +45,7 @@ public class DeckEditTests : SceneTest
 	}
 
 	[Fact]
-	public void J12_ACardTappedIntoAnEmptySlotIsMarkedWithThatSlot()
+	public void ACardTappedIntoAnEmptySlotIsMarkedWithThatSlot()
 	{
 		Save(("card2", 5), ("card11", 3), ("deck0", 2));
 		Open("DeckEdit");

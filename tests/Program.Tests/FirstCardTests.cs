@@ -6,7 +6,7 @@ public class FirstCardTests : SceneTest
 	static int CardNum(string path) { return Find(path).GetComponent<CardClick>().GetCardNum(); }
 
 	[Fact]
-	public void J5_ThreePicksAreSaved_TheSecondPairFollowsTheFirst_TheLastClickLeaves()
+	public void ThreePicksAreSaved_TheSecondPairFollowsTheFirst_TheLastClickLeaves()
 	{
 		Open("FirstCard");
 		Click("Card0");
@@ -57,7 +57,7 @@ public class FirstCardTests : SceneTest
 	[InlineData(1024, 768, 0.72f)]
 	[InlineData(1440, 960, 0.65f)]
 	[InlineData(1920, 1080, 0.6f)]
-	public void J19_CardCameraSizeFollowsTheAspect(int w, int h, float size)
+	public void CardCameraSizeFollowsTheAspect(int w, int h, float size)
 	{
 		Screen.width = w;
 		Screen.height = h;

@@ -7,7 +7,7 @@ public class QuestMapTests : SceneTest
 	static GameObject[] Buttons() { return Engine.Objects().Select(o => o.obj).Where(g => g.name == "Button(Clone)").ToArray(); }
 
 	[Fact]
-	public void J10_ClearedStoriesGetButtons_AClickOpensThatStory_BackOpensTheTitle()
+	public void ClearedStoriesGetButtons_AClickOpensThatStory_BackOpensTheTitle()
 	{
 		Open("QuestMap");
 		Assert.Empty(Buttons());
@@ -32,7 +32,7 @@ public class QuestMapTests : SceneTest
 	}
 
 	[Fact]
-	public void J11_OwnedCardsGetSubQuestButtonsOnTheGrid_AClickOpensThatSubStory()
+	public void OwnedCardsGetSubQuestButtonsOnTheGrid_AClickOpensThatSubStory()
 	{
 		Save(("card2", 1), ("card8", 3), ("card18", 4), ("card19", 3));
 		Open("SubQuestMap");
@@ -49,7 +49,7 @@ public class QuestMapTests : SceneTest
 	[Theory]
 	[InlineData(1024, 768, 7f)]
 	[InlineData(1920, 1080, 6f)]
-	public void J19_QuestCameraSizeFollowsTheAspect(int w, int h, float size)
+	public void QuestCameraSizeFollowsTheAspect(int w, int h, float size)
 	{
 		Screen.width = w;
 		Screen.height = h;

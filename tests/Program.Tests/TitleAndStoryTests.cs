@@ -5,7 +5,7 @@ using Xunit;
 public class TitleAndStoryTests : SceneTest
 {
 	[Fact]
-	public void J1_NewGameWipesTheSaveAndOpensTheStory_DebugFillsTheCards()
+	public void NewGameWipesTheSaveAndOpensTheStory_DebugFillsTheCards()
 	{
 		Open("Title");
 		Press("Debug", "AllDataforDebug");
@@ -20,7 +20,7 @@ public class TitleAndStoryTests : SceneTest
 	}
 
 	[Fact]
-	public void J2_LoadingScreenFillsThenHoldsOneSecond_AndDoubleClicksMakeOneLoader()
+	public void LoadingScreenFillsThenHoldsOneSecond_AndDoubleClicksMakeOneLoader()
 	{
 		Open("Title");
 		Press("Continue", "OnClick");
@@ -44,7 +44,7 @@ public class TitleAndStoryTests : SceneTest
 	}
 
 	[Fact]
-	public void J3_PrologueTypesOutALine_AClickCompletesIt_TheNextClickAdvances()
+	public void PrologueTypesOutALine_AClickCompletesIt_TheNextClickAdvances()
 	{
 		Open("StorySystem");
 		Text story = Find("Story").GetComponent<Text>();
@@ -61,7 +61,7 @@ public class TitleAndStoryTests : SceneTest
 	}
 
 	[Fact]
-	public void J4_StorySelectRoutesToTheStory_AndSavesMainstoryWhenNothingIsSaved()
+	public void StorySelectRoutesToTheStory_AndSavesMainstoryWhenNothingIsSaved()
 	{
 		Save(("firstcard", 2), ("mainstory", 5));
 		Open("StorySelect");
